@@ -21,37 +21,45 @@ public class GameEventDispatcher
 		if(null == evt)
 			return;
 
+		// A dispatch from inside a handler leaves removals deferred until the outer one ends.
+		var wasDispatching = isDispatching;
 		isDispatching = true;
 
-		if(events.ContainsKey(evt.Tag))
+		try
 		{
-			var list = events[evt.Tag];
-			// Count is fixed before the loop, so handlers added during dispatch are not called
-			// until the next event.
-			var len = list.Count;
-			for (int i = 0; i < len; ++i)
+			if(events.ContainsKey(evt.Tag))
 			{
-				var eventCallBack = list[i];
+				var list = events[evt.Tag];
+				// Count is fixed before the loop, so handlers added during dispatch are not called
+				// until the next event.
+				var len = list.Count;
+				for (int i = 0; i < len; ++i)
+				{
+					var eventCallBack = list[i];
 
-				if(eventCallBack != null)
-					eventCallBack(sender,evt);
+					if(eventCallBack != null)
+						eventCallBack(sender,evt);
+				}
 			}
 		}
-
-		if(cacheRemove.Count > 0)
+		finally
 		{
-			//clear cacheremove list
-			foreach (KeyValuePair<string,OnGameEvent> pair in cacheRemove)
-			{
-				if(events.ContainsKey(pair.Key))
-					events[pair.Key].Remove(pair.Value);
+			isDispatching = wasDispatching;
 
-				if(events.ContainsKey(pair.Key))
-					events[pair.Key].Remove(pair.Value);
+			if(!wasDispatching && cacheRemove.Count > 0)
+			{
+				//clear cacheremove list
+				foreach (KeyValuePair<string,OnGameEvent> pair in cacheRemove)
+				{
+					if(events.ContainsKey(pair.Key))
+						events[pair.Key].Remove(pair.Value);
+
+					if(events.ContainsKey(pair.Key))
+						events[pair.Key].Remove(pair.Value);
+				}
+				cacheRemove.Clear();
 			}
-			cacheRemove.Clear();
 		}
-		isDispatching = false;
 	}
 
 	/// <summary>

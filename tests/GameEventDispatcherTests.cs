@@ -60,5 +60,13 @@ public class GameEventDispatcherTests
 		GameEventDispatcher.dispatcherEvent("s", new GameEvent("defer"));
 		GameEventDispatcher.dispatcherEvent("s", new GameEvent("defer"));
 		Assert.Equal(new[] { "b:s:defer" }, log);
+
+		var a = record("a");
+		GameEventDispatcher.addListener("outer", (sender, evt) => GameEventDispatcher.dispatcherEvent(sender, new GameEvent("inner")));
+		GameEventDispatcher.addListener("inner", (sender, evt) => GameEventDispatcher.removeListener("outer", a));
+		GameEventDispatcher.addListener("outer", a);
+		GameEventDispatcher.dispatcherEvent("s", new GameEvent("outer"));
+		GameEventDispatcher.dispatcherEvent("s", new GameEvent("outer"));
+		Assert.Equal(new[] { "b:s:defer", "a:s:outer" }, log);
 	}
 }
