@@ -53,9 +53,6 @@ public class GameEventDispatcher
 				{
 					if(events.ContainsKey(pair.Key))
 						events[pair.Key].Remove(pair.Value);
-
-					if(events.ContainsKey(pair.Key))
-						events[pair.Key].Remove(pair.Value);
 				}
 				cacheRemove.Clear();
 			}
