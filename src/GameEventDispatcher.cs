@@ -64,10 +64,8 @@ public class GameEventDispatcher
 	/// </summary>
 	public static void addListener(string tag,OnGameEvent evt)
 	{
-		var hasTag = events.ContainsKey(tag);
-
 		//if has no tag yet, add it
-		if(!hasTag)
+		if(!events.ContainsKey(tag))
 			events.Add(tag,new List<OnGameEvent>());
 
 		//if it has no such event,then insert it
